@@ -1,7 +1,22 @@
 using System;
+using System.Web;
 
 namespace WelsaTor
 {
+    /// <summary>
+    /// An element that writes itself as html; ToHtmlString comes from IHtmlString.
+    /// </summary>
+    public interface IHtmlElement : IHtmlString
+    {
+    }
+
+    /// <summary>
+    /// An element whose value is written as its src attribute.
+    /// </summary>
+    public interface IHtmlSrcElement : IHtmlElement
+    {
+    }
+
     [Flags]
     public enum AccordionGroupOptions
     {
