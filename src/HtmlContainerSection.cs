@@ -35,7 +35,7 @@ namespace WelsaTor
             var sb = new StringBuilder();
             if (!isSimple)
             {
-                sb.Append("<" + type.Name.ToLower() + ">");
+                sb.Append("<" + type.Name.ToLower() + HtmlHelpers.BstHelperExtensions.HtmlFromAttributes(HtmlAttributes) + ">");
             }
 
             // Own text is encoded and written before any attached elements.

@@ -10,14 +10,14 @@ namespace WelsaTor.Tests
         public void DivWritesItsTextAndElementsInOrder()
         {
             var host = new ViewHost();
-            var div = new HtmlContainer<Div>(host.Html, "Own <text>");
+            var div = new HtmlContainer<Div>(host.Html, "Own <text>", new RouteValueDictionary { { "id", "box" } });
             div.Add(new HtmlElement<Span>("a & b", new RouteValueDictionary { { "title", "t" } }))
                 .Add("plain")
                 .Add("styled", new { @class = "note" })
                 .Add<Img>("~/img/a.png");
 
             Assert.Equal(
-                "<div>Own &lt;text&gt;<span title=\"t\">a &amp; b</span>plain<span class=\"note\">styled</span>"
+                "<div id=\"box\">Own &lt;text&gt;<span title=\"t\">a &amp; b</span>plain<span class=\"note\">styled</span>"
                 + "<img src=\"/app/img/a.png\"></img></div>",
                 div.ToHtmlString());
         }
