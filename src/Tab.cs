@@ -202,9 +202,8 @@ namespace WelsaTor
 
         public TabPane CreateTabPane(string id = null)
         {
-            // The id argument is passed as the caption, so the pane gets the text as caption and a
-            // generated id.
-            return Tab.CreateTabPane(id, TabPaneOptions.None, null);
+            // The id is both the pane's id and its caption.
+            return Tab.CreateTabPane(id, TabPaneOptions.None, null, id);
         }
     }
 }

@@ -214,9 +214,8 @@ namespace WelsaTor
 
         public TabPane CreateTabPane(string id = null)
         {
-            // The id argument is passed as the caption, so the pane gets the text as caption and a
-            // generated id.
-            return TabNav.CreateTabPane(id, TabPaneOptions.None, null);
+            // The id is both the pane's id and its caption.
+            return TabNav.CreateTabPane(id, TabPaneOptions.None, null, id);
         }
     }
 }

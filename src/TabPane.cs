@@ -57,8 +57,7 @@ namespace WelsaTor
         /// </summary>
         public MvcHtmlString FromPartial(string partialName, Object model = null, System.Web.Mvc.ViewDataDictionary viewData = null, Object htmlAttributes = null)
         {
-            // Same classes as TabPaneSection, but fade never gets "in" here, so an active faded
-            // pane written this way starts invisible.
+            // Same classes as TabPaneSection: "in" makes an active faded pane visible at once.
             var result = "<div class=\"tab-pane";
             if ((Options & TabPaneOptions.Active) == TabPaneOptions.Active)
             {
@@ -67,6 +66,10 @@ namespace WelsaTor
             if (_tab.IsFade())
             {
                 result += " fade";
+                if ((Options & TabPaneOptions.Active) == TabPaneOptions.Active)
+                {
+                    result += " in";
+                }
             }
             result += "\" id=\"" + Id + "\">";
             result += _tab.HtmlHelper.Partial(partialName, model, viewData).ToHtmlString();            

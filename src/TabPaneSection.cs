@@ -43,8 +43,7 @@ namespace WelsaTor
 
             var html = "<div ";
             html += HtmlHelpers.BstHelperExtensions.ValuePlusAttribute("class", cssClass, this.TabPane.HtmlAttributes);
-            // The attributes are written with a '" ' between them.
-            html += "\" " + HtmlHelpers.BstHelperExtensions.AttributeOrDefault(this.TabPane.HtmlAttributes, "id", this.TabPane.Id);
+            html += HtmlHelpers.BstHelperExtensions.AttributeOrDefault(this.TabPane.HtmlAttributes, "id", this.TabPane.Id);
             html += ">\r\n";
 
 
