@@ -68,8 +68,8 @@ namespace WelsaTor
 
     /// <summary>
     /// Not marked as flags: placements are plain values 0 to 4, and Fade is bit 5 so it stays clear
-    /// of them. Combining Fade with a placement makes the equality checks in TabNavSection miss
-    /// that placement.
+    /// of them and can be combined with a placement; TabNavSection masks it off to find the
+    /// placement.
     /// </summary>
     public enum TabNavOptions
     {
@@ -120,9 +120,14 @@ namespace WelsaTor
             _htmlHelper = htmlHelper;
         }
 
+        private TabNavOptions Placement
+        {
+            get { return TabNav.Options & ~TabNavOptions.Fade; }
+        }
+
         /// <summary>
-        /// Unlike Tab, every link here uses data-toggle="tab", and the Dropdown option adds no
-        /// class.
+        /// As in Tab, a Dropdown pane's li gets the "dropdown" class and its link
+        /// data-toggle="dropdown".
         /// </summary>
         private string TabPaneList(TabPane parentTabPane = null)
         {
@@ -135,13 +140,23 @@ namespace WelsaTor
 
                 foreach (var tabPane in list)
                 {
+                    var isDropdown = (tabPane.Options & TabPaneOptions.Dropdown) == TabPaneOptions.Dropdown;
                     result += "<li";
 
-                    if ((tabPane.Options & TabPaneOptions.Active) == TabPaneOptions.Active)
+                    if ((tabPane.Options & TabPaneOptions.Active) == TabPaneOptions.Active || isDropdown)
                     {
-                        result += " class=\"active\"";
+                        result += " class=\"";
+                        if ((tabPane.Options & TabPaneOptions.Active) == TabPaneOptions.Active)
+                        {
+                            result += "active";
+                        }
+                        if (isDropdown)
+                        {
+                            result += " dropdown";
+                        }
+                        result += "\"";
                     }
-                    result += "><a href=\"#" + tabPane.Id + "\" data-toggle=\"tab\">" + tabPane.Caption.ToHtmlString();
+                    result += "><a href=\"#" + tabPane.Id + "\" data-toggle=\"" + (isDropdown ? "dropdown" : "tab") + "\">" + tabPane.Caption.ToHtmlString();
                     if ((tabPane.Options & TabPaneOptions.Caret) == TabPaneOptions.Caret)
                     {
                         result += "<b class=\"caret\"></b>";
@@ -162,22 +177,22 @@ namespace WelsaTor
         {
             // With Below the list is left out here and written after the content in EndHtml, so
             // the tabs appear under the panes.
-            var html = (TabNav.Options == TabNavOptions.Below) ? "" : TabPaneList();
+            var html = (Placement == TabNavOptions.Below) ? "" : TabPaneList();
 
             var cssClass = "tabbable";
 
             var htmlResult = "<div ";
 
             // None and Above add no placement class, so the tabs sit above.
-            if (TabNav.Options == TabNavOptions.Below)
+            if (Placement == TabNavOptions.Below)
             {
                 cssClass += " tabs-below";
             }
-            else if (TabNav.Options == TabNavOptions.Left)
+            else if (Placement == TabNavOptions.Left)
             {
                 cssClass += " tabs-left";
             }
-            else if (TabNav.Options == TabNavOptions.Right)
+            else if (Placement == TabNavOptions.Right)
             {
                 cssClass += " tabs-right";
             }
@@ -198,7 +213,7 @@ namespace WelsaTor
             // Closes tab-content first so a Below list lands between it and the outer div's
             // closing tag.
             var htmlResult = "</div>\r\n";
-            if (TabNav.Options == TabNavOptions.Below)
+            if (Placement == TabNavOptions.Below)
             {
                 htmlResult += TabPaneList();
             }
