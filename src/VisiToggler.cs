@@ -136,9 +136,7 @@ namespace WelsaTor
                 }
                 return new MvcHtmlString("$('#" + HttpUtility.HtmlAttributeEncode(this.SectionId) + "')." + toggleType + "(" + comma + " function() { $(this).delay(" + revertInMilliseconds + ")." + toggleType + "(" + animationSpeed + "); } ); return false;");
             }
-            // Without a revert time no speed is passed, so toggling is instant even with Slow or
-            // Fast set.
-            return new MvcHtmlString("$('#" + HttpUtility.HtmlAttributeEncode(this.SectionId) + "')." + toggleType + "(); return false;");
+            return new MvcHtmlString("$('#" + HttpUtility.HtmlAttributeEncode(this.SectionId) + "')." + toggleType + "(" + animationSpeed + "); return false;");
            
         }
     }
