@@ -127,9 +127,9 @@ namespace WelsaTor
         /// "dropdown-menu". Returns an empty string when a level has no panes, so leaf panes add no
         /// empty ul.
         /// </summary>
-        private string TabPaneList(TabPane parentTabPane = null)
+        internal static string TabPaneList(List<TabPane> tabPanes, TabPane parentTabPane = null)
         {
-            var list = Tab.TabPanes.Where(w => w.ParentTabPane == parentTabPane);
+            var list = tabPanes.Where(w => w.ParentTabPane == parentTabPane);
             var result = "";
 
             if (list.Any())
@@ -165,7 +165,7 @@ namespace WelsaTor
                     }
                     result += "</a>";
 
-                    result += TabPaneList(tabPane);
+                    result += TabPaneList(tabPanes, tabPane);
 
                     result += "</li>\r\n";
                 }
@@ -179,7 +179,7 @@ namespace WelsaTor
         {
             // The list must be built before the wrapper because it is placed between the outer div
             // and the tab-content div.
-            var html = TabPaneList();
+            var html = TabPaneList(Tab.TabPanes);
 
             return "<div " 
                 + HtmlHelpers.BstHelperExtensions.AttributeOrDefault(Tab.HtmlAttributes, "id", this.Tab.Id)

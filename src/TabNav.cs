@@ -126,51 +126,12 @@ namespace WelsaTor
         }
 
         /// <summary>
-        /// As in Tab, a Dropdown pane's li gets the "dropdown" class and its link
+        /// Written as in Tab: a Dropdown pane's li gets the "dropdown" class and its link
         /// data-toggle="dropdown".
         /// </summary>
-        private string TabPaneList(TabPane parentTabPane = null)
+        private string TabPaneList()
         {
-            var list = TabNav.TabPanes.Where(w => w.ParentTabPane == parentTabPane);
-            var result = "";
-            
-            if (list.Any())
-            {
-                result = "<ul class=\"" + (parentTabPane == null ? "nav nav-tabs" : "dropdown-menu" ) + "\">\r\n";
-
-                foreach (var tabPane in list)
-                {
-                    var isDropdown = (tabPane.Options & TabPaneOptions.Dropdown) == TabPaneOptions.Dropdown;
-                    result += "<li";
-
-                    if ((tabPane.Options & TabPaneOptions.Active) == TabPaneOptions.Active || isDropdown)
-                    {
-                        result += " class=\"";
-                        if ((tabPane.Options & TabPaneOptions.Active) == TabPaneOptions.Active)
-                        {
-                            result += "active";
-                        }
-                        if (isDropdown)
-                        {
-                            result += " dropdown";
-                        }
-                        result += "\"";
-                    }
-                    result += "><a href=\"#" + tabPane.Id + "\" data-toggle=\"" + (isDropdown ? "dropdown" : "tab") + "\">" + tabPane.Caption.ToHtmlString();
-                    if ((tabPane.Options & TabPaneOptions.Caret) == TabPaneOptions.Caret)
-                    {
-                        result += "<b class=\"caret\"></b>";
-                    }
-                    result += "</a>";
-
-                    result += TabPaneList(tabPane);
-
-                    result += "</li>\r\n";
-                }
-                result += "</ul>\r\n";
-            }
-
-            return result;
+            return TabSection.TabPaneList(TabNav.TabPanes);
         }
 
         public override string StartHtml()
