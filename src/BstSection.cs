@@ -104,13 +104,6 @@ namespace WelsaTor
         {
             // Write the closing tag for the element.
             _viewContext.Writer.Write(EndHtml() + _endHtml);
-
-            // This must run before FormContext is cleared, because it emits the validation script
-            // for the current form.
-            _viewContext.OutputClientValidation();
-
-            // Clear the form reference to prevent it being used again.
-            _viewContext.FormContext = null;
         }
     }
 }

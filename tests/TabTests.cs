@@ -11,6 +11,7 @@ namespace WelsaTor.Tests
         public void TabSectionWritesListPanesAndEndOnce()
         {
             var host = new ViewHost();
+            var form = host.Html.ViewContext.FormContext = new FormContext();
             var section = new TabSection(host.Html, null, "tabs", TabOptions.Fade, null);
             var first = section.Tab.CreateTabPane("A & <B>", TabPaneOptions.Active, null, "p1");
             var wide = section.Tab.CreateTabPane("Two", TabPaneOptions.None, null, "p2", new { @class = "wide" });
@@ -45,6 +46,7 @@ namespace WelsaTor.Tests
                 + "<div class=\"tab-pane fade\" id=\"named\" >\r\nnamed</div>\r\n"
                 + "</div></div>\r\n",
                 host.Writer.ToString());
+            Assert.Same(form, host.Html.ViewContext.FormContext);
         }
 
         [Fact]
