@@ -108,8 +108,8 @@ namespace WelsaTor
 
             var elementType = typeof(E);
             // Elements that carry a src have their value resolved as an app-relative url, so
-            // "~/img/a.png" becomes a path under the application root.
-            if (typeof(IHtmlSrcElement).IsAssignableFrom(elementType))
+            // "~/img/a.png" becomes a path under the application root; no value means no src.
+            if (typeof(IHtmlSrcElement).IsAssignableFrom(elementType) && !String.IsNullOrEmpty(value))
             {
                 var urlHelper = new UrlHelper(_htmlHelper.ViewContext.RequestContext);
                 value = urlHelper.Content(value); // a bug in MVC it does not map ~ by default

@@ -195,6 +195,10 @@ namespace WelsaTor
         /// </summary>
         public TabPaneSection TabPane(TabPane tabPane, Object htmlAttributes = null)
         {
+            if (htmlAttributes != null)
+            {
+                tabPane.HtmlAttributes = HtmlHelper.AnonymousObjectToHtmlAttributes(htmlAttributes);
+            }
             TabPaneSection tabPaneSection = new TabPaneSection(Tab, _htmlHelper.ViewContext, tabPane);
             _htmlHelper.ViewContext.Writer.Write(tabPaneSection.StartHtml());
             return tabPaneSection;

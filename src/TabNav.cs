@@ -183,6 +183,10 @@ namespace WelsaTor
 
         public TabPaneSection TabPane(TabPane tabPane, Object htmlAttributes = null)
         {
+            if (htmlAttributes != null)
+            {
+                tabPane.HtmlAttributes = HtmlHelper.AnonymousObjectToHtmlAttributes(htmlAttributes);
+            }
             TabPaneSection tabPaneSection = new TabPaneSection(TabNav, _htmlHelper.ViewContext, tabPane);
             _htmlHelper.ViewContext.Writer.Write(tabPaneSection.StartHtml());
             return tabPaneSection;
