@@ -46,9 +46,9 @@ namespace WelsaTor
 
             if (_attachedElements != null)
             {
-                foreach (var attachedContainer in _attachedElements)
+                foreach (var attachedElement in _attachedElements)
                 {
-                    sb.Append(attachedContainer.ToHtmlString());
+                    sb.Append(attachedElement.ToHtmlString());
                 }
             }
 

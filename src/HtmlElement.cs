@@ -34,25 +34,25 @@ namespace WelsaTor
             Type type = typeof(T);
             var isSimple = typeof(SimpleText) == type;
 
-            var sb = "";
+            var html = "";
             if (!isSimple)
             {
-                sb += "<" + type.Name.ToLower();
+                html += "<" + type.Name.ToLower();
                 if (!String.IsNullOrEmpty(Src))
                 {
-                    sb += " src=\"" + HttpUtility.HtmlAttributeEncode(Src) + "\"";
+                    html += " src=\"" + HttpUtility.HtmlAttributeEncode(Src) + "\"";
                 }
-                sb += HtmlHelpers.BstHelperExtensions.HtmlFromAttributes(HtmlAttributes) + ">";
+                html += HtmlHelpers.BstHelperExtensions.HtmlFromAttributes(HtmlAttributes) + ">";
             }
 
             // Inner text is always HTML-encoded; null encodes to nothing.
-            sb += HttpUtility.HtmlEncode(InnerText);
+            html += HttpUtility.HtmlEncode(InnerText);
 
             if (!isSimple)
             {
-                sb += "</" + type.Name.ToLower() + ">";
+                html += "</" + type.Name.ToLower() + ">";
             }
-            return sb.ToString();
+            return html;
         }
     }
 }
