@@ -21,7 +21,7 @@ namespace WelsaTor
         private string _endHtml;
 
         /// <summary>
-        /// Constructor of bootstrap form.
+        /// Constructor of a bootstrap section.
         /// </summary>
         /// <param name="viewContext">ASP.NET MVC view context containing information about the view.</param>
         /// <param name="endHtml">A string containing the end tag for the element.</param>
@@ -86,7 +86,7 @@ namespace WelsaTor
         }
 
         /// <summary>
-        /// Ends the form by performing the same function as Dispose.
+        /// Ends the section by performing the same function as Dispose.
         /// </summary>
         public void EndSection()
         {
